@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Bouncer : MonoBehaviour
+{
+    private Animator anim;
+
+    private PlayerController player;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        anim = GetComponent<Animator>();
+
+        // Uses the first PlayerController found, so the scene should hold one player.
+        player = FindObjectOfType<PlayerController>();
+    }
+
+    private void OnCollisionEnter2D(Collision2D other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            anim.Play("Bouncer Jump");
+            // Clearing doubleJumped gives the player the double jump back after each bounce.
+            player.doubleJumped = false;
+            player.VibrationLow();
+
+            if (AudioManager.Instance != null)
+            {
+                AudioManager.Instance.PlaySound("Bouncer");
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class Saw : MonoBehaviour
+{
+    public float rotationSpeed = 300f;
+
+    public Sprite bloodBlade;
+
+    private LevelManager levelManager;
+
+    private Rigidbody2D sawRigidbody;
+
+    void Awake()
+    {
+        // Needs a Rigidbody2D, since the spin goes through MoveRotation.
+        sawRigidbody = GetComponent<Rigidbody2D>();
+        levelManager = FindObjectOfType<LevelManager>();
+    }
+
+    void Update()
+    {
+            // Adds rotationSpeed times the fixed step, so the turn per call does not follow frame
+            // time.
+            sawRigidbody.MoveRotation(sawRigidbody.rotation + rotationSpeed * Time.fixedDeltaTime);
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            levelManager.RespawnPlayer();
+            // The blood sprite stays on this saw for the rest of the scene.
+            GetComponent<SpriteRenderer>().sprite = bloodBlade;
+        }
+    }
+}
