@@ -51,7 +51,7 @@ public class Collectable : MonoBehaviour
     {
         if (Facepunch.Steamworks.Client.Instance != null)
         {
-            Facepunch.Steamworks.Client.Instance.Stats.Set("DONUTS", SaveLoadManager.Instance.colllectables, true);
+            Facepunch.Steamworks.Client.Instance.Stats.Set("COLLECTABLES", SaveLoadManager.Instance.colllectables, true);
         }
     }
 }

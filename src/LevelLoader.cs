@@ -30,6 +30,8 @@ public class LevelLoader : MonoBehaviour
     [Header("COLLECTABLES")]
     public bool donut;
     public PickUpDonuts donutsScript;
+    public bool collectable;
+    public Collectable collectableScript;
 
     [Header("LEADEBOARD")]
     public string leaderboardName;
@@ -92,6 +94,11 @@ public class LevelLoader : MonoBehaviour
         if(donut)
         {
             donutsScript.PickUp();
+        }
+
+        if(collectable)
+        {
+            collectableScript.PickUp();
         }
 
         //SAVE IN FILE

@@ -32,7 +32,7 @@ public class LevelSelect : MonoBehaviour
         for (int i = 0; i < levelNumbers.Length; i++)
         {
             //UNLOCK LEVELS
-            if (levelNumbers[i] >= SaveLoadManager.Instance.openLevel)
+            if (levelNumbers[i] <= SaveLoadManager.Instance.openLevel)
             {
                 // levelNumbers, levelUnlocked and locks share indexes, so the other two arrays
                 // need at least as many entries as levelNumbers. Locks are only ever hidden here.

@@ -40,9 +40,7 @@ public class SystemLanguage : MonoBehaviour
             }
             else if (Application.systemLanguage.ToString() == "Ukrainian")
             {
-                // The key is passed as "Ukranian", unlike the system language name. Every other
-                // branch passes the same name as the system language.
-                LocalizationService.Instance.Localization = "Ukranian";
+                LocalizationService.Instance.Localization = "Ukrainian";
                 PlayerPrefs.SetInt("FirstLaunch", 1);
             }
             else if (Application.systemLanguage.ToString() == "Bulgarian")

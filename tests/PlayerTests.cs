@@ -1,0 +1,129 @@
+using Rewired;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : GameTest
+{
+    [Fact]
+    public void PlayerMovesJumpsOnceMoreInTheAirAndABouncerGivesTheJumpBack()
+    {
+        Save();
+        Audio();
+        PlayerController player = Player();
+        Box(Add<BoxCollider2D>("Ground", 0, -1, layer: 8), false, 20);
+        Bouncer bouncer = Box(Add<Bouncer>("Bouncer", 10, 10), false);
+        Animator animator = bouncer.gameObject.AddComponent<Animator>();
+        Go();
+        Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+
+        Host.Hold("Move Horizontal", -1);
+        Host.Frames(3);
+        Assert.True(player.transform.position.x < 0);
+        Assert.Equal(-1, player.transform.localScale.x);
+
+        Host.Hold("Move Horizontal", 0);
+        Host.Press("Jump");
+        Host.Frames(4);
+        Assert.Equal(10, body.velocity.y);
+        Assert.False(player.doubleJumped);
+        Host.Press("Jump");
+        Host.Frame();
+        Assert.True(player.doubleJumped);
+
+        body.velocity = Vector2.zero;
+        Host.Press("Jump");
+        Host.Frame();
+        Assert.Equal(0, body.velocity.y);
+
+        bouncer.transform.position = player.transform.position;
+        Host.Frame();
+        Assert.False(player.doubleJumped);
+        Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Bouncer Jump"));
+        Assert.True(Played("Bouncer"));
+        Host.Press("Jump");
+        Host.Frame();
+        Assert.Equal(10, body.velocity.y);
+    }
+
+    [Fact]
+    public void PadRumblesAtRisingStrengthsOnlyWhileVibrationIsOn()
+    {
+        SaveLoadManager save = Save();
+        PlayerController player = Player();
+        Go();
+        Joystick pad = Host.AttachJoystick("Pad");
+
+        player.VibrationLow();
+        float low = pad.GetVibration(0);
+        player.VibrationMedium();
+        float medium = pad.GetVibration(0);
+        player.VibrationHight();
+        Assert.True(0 < low && low < medium && medium < pad.GetVibration(0));
+
+        save.gamepadVibration = false;
+        player.VibrationLow();
+        Assert.NotEqual(low, pad.GetVibration(0));
+    }
+
+    [Fact]
+    public void FartSpawnsAtThePlayerAndKillsAnEnemy()
+    {
+        Save();
+        Audio();
+        Facepunch.Steamworks.Client steam = Steam();
+        PlayerController player = Player();
+        GameObject fart = new GameObject("Fart");
+        fart.SetActive(false);
+        Box(fart.AddComponent<Fart>());
+        player.fart = Host.Prefab(fart);
+        EnemyHealthManager enemy = Box(Add<EnemyHealthManager>("Enemy", 0.8f, 0, "Enemy"), false);
+        Body(enemy);
+        enemy.enemyHealth = 1;
+        enemy.deathEffect = Prefab("Blood");
+        Go();
+
+        Host.Press("Fart");
+        Host.Frames(3);
+        Assert.True(Played("Fart"));
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Single(Marker.made);
+        Assert.Equal(1, SaveLoadManager.Instance.kills);
+        Assert.Equal(1, steam.Stats.GetInt("kills"));
+        Assert.True(steam.Achievements.IsUnlocked("FART"));
+        Assert.NotNull(Object.FindObjectOfType<Fart>());
+        Host.Seconds(1);
+        Assert.Null(Object.FindObjectOfType<Fart>());
+    }
+
+    [Fact]
+    public void ImmortalityTogglesThePlayerTagOnP()
+    {
+        GameObject player = Make("Player", tag: "Player");
+        player.AddComponent<Immortality>();
+        Go();
+        Host.Press(KeyCode.P);
+        Host.Frame();
+        Assert.Equal("Untagged", player.tag);
+        Host.Press(KeyCode.P);
+        Host.Frame();
+        Assert.Equal("Player", player.tag);
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndShowsTheMenuUntilPressedAgain()
+    {
+        PauseMenu pause = Add<PauseMenu>("Pause");
+        pause.pauseMenu = Make("Menu");
+        Go();
+        pause.pauseMenu.SetActive(false);
+
+        Host.Press("Pause");
+        Host.Frame();
+        Assert.True(PauseMenu.isPaused && pause.pauseMenu.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Host.Press("Pause");
+        Host.Frame();
+        Assert.False(PauseMenu.isPaused || pause.pauseMenu.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+    }
+}
