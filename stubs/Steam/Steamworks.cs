@@ -13,7 +13,7 @@ namespace Facepunch.Steamworks
         internal static readonly Dictionary<(ulong, string), int> stats = new Dictionary<(ulong, string), int>();
         internal static readonly HashSet<(ulong, string)> achievements = new HashSet<(ulong, string)>();
         internal static readonly Dictionary<string, Dictionary<ulong, int>> boards = new Dictionary<string, Dictionary<ulong, int>>();
-        private readonly List<Leaderboard> leaderboards = new List<Leaderboard>();
+        private static readonly List<Leaderboard> leaderboards = new List<Leaderboard>();
 
         public enum LeaderboardSortMethod
         {
@@ -69,7 +69,7 @@ namespace Facepunch.Steamworks
             return board;
         }
 
-        // Answers the queries sent since the last call.
+        // Answers the queries sent since the last call, from any client of the process.
         public void Update()
         {
             foreach (Leaderboard board in leaderboards)
@@ -94,6 +94,7 @@ namespace Facepunch.Steamworks
             stats.Clear();
             achievements.Clear();
             boards.Clear();
+            leaderboards.Clear();
         }
     }
 
