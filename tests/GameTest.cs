@@ -78,10 +78,10 @@ public abstract class GameTest : IDisposable
         return component;
     }
 
-    protected static Rigidbody2D Body(Component component, float gravityScale = 0)
+    protected static Rigidbody2D Body(Component component)
     {
         Rigidbody2D body = component.gameObject.AddComponent<Rigidbody2D>();
-        body.gravityScale = gravityScale;
+        body.gravityScale = 0;
         return body;
     }
 
@@ -121,9 +121,9 @@ public abstract class GameTest : IDisposable
         return audio;
     }
 
-    protected static AudioClip Clip(string name, float seconds = 1)
+    static AudioClip Clip(string name)
     {
-        return AudioClip.Create(name, (int)(seconds * 1000), 1, 1000, false);
+        return AudioClip.Create(name, 1000, 1, 1000, false);
     }
 
     protected static bool Played(string sound)

@@ -34,8 +34,12 @@ public class LeaderboardTests : GameTest
     }
 
     [Fact]
-    public void FriendsTimesShowFastestFirstWithDotsWhileLoadingAndTheButtonsLeave()
+    public void FriendsTimesShowFastestFirstTenAtMostWithDotsWhileLoadingAndTheButtonsLeave()
     {
+        for (int i = 0; i < 9; i++)
+        {
+            Score("Level 1", "Friend " + i, 200000 + i);
+        }
         Score("Level 1", "Ann", 83450);
         ulong bob = Score("Level 1", "Bob", 65000);
         SaveLoadManager save = Save();
@@ -47,8 +51,9 @@ public class LeaderboardTests : GameTest
         Host.Frame();
         Assert.Equal(".", board.player0[0].text);
         Host.Frame();
-        Assert.Equal(new[] { "Bob", "Ann", "." }, board.player0.Take(3).Select(t => t.text));
-        Assert.Equal(new[] { "1:5.00", "1:23.45", "" }, board.score0.Take(3).Select(t => t.text));
+        Assert.Equal(new[] { "Bob", "Ann", "Friend 0" }, board.player0.Take(3).Select(t => t.text));
+        Assert.Equal(new[] { "1:5.00", "1:23.45", "3:20.00" }, board.score0.Take(3).Select(t => t.text));
+        Assert.Equal("Friend 7", board.player0[9].text);
         Assert.Equal(bob, board.avatar0[0].SteamId);
 
         Score("Level 1", "Cid", 5000);
@@ -65,19 +70,6 @@ public class LeaderboardTests : GameTest
         Host.Press("Open");
         Host.Frame();
         Assert.Equal(new[] { "Level 1", "Level 1", "Level Select", "Level 2" }, loads);
-    }
-
-    [Fact]
-    public void AnEleventhFriendIsLeftOut()
-    {
-        for (int i = 0; i < 11; i++)
-        {
-            Score("Level 1", "Friend " + i, 1000 * (i + 1));
-        }
-        TimeLeaderboard board = Times();
-        Host.Frames(4);
-        Assert.Equal("Friend 9", board.player0[9].text);
-        Assert.Equal("0:10.00", board.score0[9].text);
     }
 
     [Fact]

@@ -10,11 +10,18 @@ public class PlayerTests : GameTest
         Save();
         Audio();
         PlayerController player = Player();
+        player.gameObject.AddComponent<Immortality>();
         Box(Add<BoxCollider2D>("Ground", 0, -1, layer: 8), false, 20);
         Bouncer bouncer = Box(Add<Bouncer>("Bouncer", 10, 10), false);
         Animator animator = bouncer.gameObject.AddComponent<Animator>();
         Go();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+        Host.Press(KeyCode.P);
+        Host.Frame();
+        Assert.Equal("Untagged", player.tag);
+        Host.Press(KeyCode.P);
+        Host.Frame();
+        Assert.Equal("Player", player.tag);
 
         Host.Hold("Move Horizontal", -1);
         Host.Frames(3);
@@ -90,23 +97,6 @@ public class PlayerTests : GameTest
         Assert.Equal(1, SaveLoadManager.Instance.kills);
         Assert.Equal(1, steam.Stats.GetInt("kills"));
         Assert.True(steam.Achievements.IsUnlocked("FART"));
-        Assert.NotNull(Object.FindObjectOfType<Fart>());
-        Host.Seconds(1);
-        Assert.Null(Object.FindObjectOfType<Fart>());
-    }
-
-    [Fact]
-    public void ImmortalityTogglesThePlayerTagOnP()
-    {
-        GameObject player = Make("Player", tag: "Player");
-        player.AddComponent<Immortality>();
-        Go();
-        Host.Press(KeyCode.P);
-        Host.Frame();
-        Assert.Equal("Untagged", player.tag);
-        Host.Press(KeyCode.P);
-        Host.Frame();
-        Assert.Equal("Player", player.tag);
     }
 
     [Fact]

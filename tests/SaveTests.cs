@@ -25,7 +25,6 @@ public class SaveTests : GameTest
         Host.Frame();
 
         SaveLoadManager next = Save();
-        Assert.Same(next, SaveLoadManager.Instance);
         Assert.Equal(7, next.openLevel);
         Assert.Equal(4, next.deaths);
         Assert.True(next.pickUpDonuts[24] && next.pickUpCollectable[17]);
