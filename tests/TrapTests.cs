@@ -85,6 +85,7 @@ public class TrapTests : GameTest
     public void KeysPortalsTriggersAndAchievementsActOnThePlayer()
     {
         Client steam = Steam();
+        Save();
         Audio();
         Player(0, 0);
         KeyPickup key = Box(Add<KeyPickup>("Key"));

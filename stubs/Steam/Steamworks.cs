@@ -22,7 +22,7 @@ namespace Facepunch.Steamworks
 
         public enum LeaderboardDisplayType
         {
-            None, Numeric, TimeSeconds, TimeMilliSeconds
+            None, Numeric, TimeMilliSeconds
         }
 
         public static Client Instance { get; private set; }
@@ -164,7 +164,7 @@ namespace Facepunch.Steamworks
 
         public enum RequestType
         {
-            Global, GlobalAroundUser, Friends
+            Global, Friends
         }
 
         public class Entry

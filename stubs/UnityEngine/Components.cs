@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the drawing, animation, camera, UI and sound components,
 // which keep what the scripts set on them and draw or play nothing.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     // A blank image with a name.
@@ -47,18 +45,10 @@ namespace UnityEngine
 
     public class LineRenderer : Component
     {
-        private readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
-
         public bool enabled = true;
 
         public void SetPosition(int index, Vector3 position)
         {
-            positions[index] = position;
-        }
-
-        public Vector3 GetPosition(int index)
-        {
-            return positions.TryGetValue(index, out Vector3 position) ? position : Vector3.zero;
         }
     }
 

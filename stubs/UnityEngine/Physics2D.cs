@@ -82,7 +82,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public struct LayerMask
@@ -105,7 +104,7 @@ namespace UnityEngine
         public static Vector2 gravity = new Vector2(0f, -9.81f);
         public static bool queriesStartInColliders = true;
 
-        private static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        private static List<(Collider2D, Collider2D)> touching = new List<(Collider2D, Collider2D)>();
 
         private static List<Collider2D> Colliders()
         {
@@ -148,7 +147,7 @@ namespace UnityEngine
             }
 
             List<Collider2D> colliders = Colliders();
-            HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+            List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -162,7 +161,7 @@ namespace UnityEngine
                     }
                 }
             }
-            HashSet<(Collider2D, Collider2D)> before = touching;
+            List<(Collider2D, Collider2D)> before = touching;
             touching = now;
             foreach (var pair in before)
             {
@@ -232,7 +231,6 @@ namespace UnityEngine
                     nearest = enter;
                     hit.collider = c;
                     hit.point = origin + d * enter;
-                    hit.distance = enter;
                 }
             }
             return hit;
@@ -271,7 +269,7 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            touching = new HashSet<(Collider2D, Collider2D)>();
+            touching = new List<(Collider2D, Collider2D)>();
         }
     }
 }

@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Escape, Space, Return, P, L, J, I, K, KeypadPlus, KeypadMinus
+        None, P, L, J, I, K, KeypadPlus, KeypadMinus
     }
 
     public static class Input
@@ -79,7 +79,7 @@ namespace UnityEngine
 
     public enum LogType
     {
-        Error, Assert, Warning, Log, Exception
+        Error, Warning, Log, Exception
     }
 
     public static class Application
@@ -90,7 +90,7 @@ namespace UnityEngine
 
         internal static void Write(string condition, string stackTrace, LogType type)
         {
-            Console.WriteLine(type == LogType.Log ? condition : type + ": " + condition);
+            Console.WriteLine((type == LogType.Log ? condition : type + ": " + condition) + (string.IsNullOrEmpty(stackTrace) ? "" : "\n" + stackTrace));
             logMessageReceived?.Invoke(condition, stackTrace, type);
         }
 
@@ -164,11 +164,6 @@ namespace UnityEngine
             Write(key, value.ToString(CultureInfo.InvariantCulture));
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Read().TryGetValue(key, out string value) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int result) ? result : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Write(key, value);
@@ -211,12 +206,6 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
