@@ -8,6 +8,7 @@ namespace Facepunch.Steamworks
 {
     public class Client : IDisposable
     {
+        private const ulong FirstSteamId = 76561197960265729UL;
         internal static string user = "Player";
         internal static readonly List<string> users = new List<string>();
         internal static readonly Dictionary<(ulong, string), int> stats = new Dictionary<(ulong, string), int>();
@@ -50,12 +51,12 @@ namespace Facepunch.Steamworks
 
         internal static ulong IdOf(string name)
         {
-            return 76561197960265728UL + (ulong)users.IndexOf(name) + 1;
+            return FirstSteamId + (ulong)users.IndexOf(name);
         }
 
         internal static string NameOf(ulong steamId)
         {
-            return users[(int)(steamId - 76561197960265729UL)];
+            return users[(int)(steamId - FirstSteamId)];
         }
 
         public Leaderboard GetLeaderboard(string name, LeaderboardSortMethod sortMethod = LeaderboardSortMethod.None, LeaderboardDisplayType displayType = LeaderboardDisplayType.None)

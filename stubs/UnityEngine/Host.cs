@@ -197,7 +197,6 @@ namespace UnityEngine
             Input.Clear();
             ReInput.Clear();
             Facepunch.Steamworks.Client.Clear();
-            Physics2D.queriesStartInColliders = true;
             Physics2D.Clear();
             Random.InitState(0);
             Directory.CreateDirectory(persistentDataPath);

@@ -161,18 +161,19 @@ namespace UnityEngine
                     }
                 }
             }
+            // Colliders keep their order in the scene, so a pair is always listed the same way round.
             List<(Collider2D, Collider2D)> before = touching;
             touching = now;
             foreach (var pair in before)
             {
-                if (!now.Contains(pair) && !now.Contains((pair.Item2, pair.Item1)))
+                if (!now.Contains(pair))
                 {
                     Contact(pair.Item1, pair.Item2, "Exit");
                 }
             }
             foreach (var pair in now)
             {
-                if (!before.Contains(pair) && !before.Contains((pair.Item2, pair.Item1)))
+                if (!before.Contains(pair))
                 {
                     Contact(pair.Item1, pair.Item2, "Enter");
                 }
@@ -269,6 +270,7 @@ namespace UnityEngine
 
         internal static void Clear()
         {
+            queriesStartInColliders = true;
             touching = new List<(Collider2D, Collider2D)>();
         }
     }
