@@ -80,8 +80,7 @@ static class Program
         Host.Prefab(particle);
 
         player = Make("Player", 0, 0, "Player");
-        Rigidbody2D body = player.AddComponent<Rigidbody2D>();
-        body.gravityScale = 0f;
+        player.AddComponent<Rigidbody2D>();
         Box(player, false);
         GameObject feet = Make("Ground Check", 0, -0.5f);
         feet.transform.parent = player.transform;

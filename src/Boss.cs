@@ -75,7 +75,7 @@ public class Boss : MonoBehaviour
             TriggerAchievement();
 
             bossSpikes.RunWait();
-            FindObjectOfType<ProjectileShooting>().shootDelay = 2000;
+            FindObjectOfType<ProjectileShooting>().CancelInvoke();
             
         }
 

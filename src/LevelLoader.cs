@@ -152,8 +152,8 @@ public class LevelLoader : MonoBehaviour
 
                 //STOP
                 Time.timeScale = 0;
-                // timeScale 0 freezes the level behind the leaderboard; LevelSelect.Start sets it
-                // back to 1.
+                // timeScale 0 freezes the level behind the leaderboard; the leaderboard's Restart and
+                // Open and LevelSelect.Start set it back to 1.
                 FindObjectOfType<PlayerController>().enabled = false;
             }
             else

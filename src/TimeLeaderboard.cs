@@ -132,11 +132,13 @@ public class TimeLeaderboard : MonoBehaviour
             {
                 SaveLoadManager.Instance.levelSelectPosition--;
             }
+            Time.timeScale = 1;
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
 
         if (playerRew.GetButtonDown("Open"))
         {
+            Time.timeScale = 1;
             SceneManager.LoadScene(nextLevel);
         }
 

@@ -80,7 +80,8 @@ public class EnemyTests : GameTest
             spikes.spikesRB.Add(Body(Make("Spike", 10 + i, 10).transform));
         }
         ProjectileShooting shooter = Add<ProjectileShooting>("Cannon");
-        shooter.startDelay = 100;
+        shooter.firePoint = shooter.transform;
+        shooter.bullet = Bullet("Ball");
         Boss boss = Box(Add<Boss>("Boss"), false);
         Body(boss);
         boss.gameObject.AddComponent<SpriteRenderer>();
@@ -89,7 +90,7 @@ public class EnemyTests : GameTest
         boss.deathParticle = Prefab("Blood");
         boss.moveTime = 0;
         boss.health = 2;
-        Box(Add<BoxCollider2D>("Wall", -3, 0, layer: 11));
+        Box(Add<SpriteRenderer>("Wall", -3, 0, layer: 11));
         Go();
 
         Host.Seconds(0.5f);
@@ -106,9 +107,9 @@ public class EnemyTests : GameTest
         }
         Assert.True(boss == null);
         Assert.Equal(51, save.openLevel);
-        Assert.Equal(2000, shooter.shootDelay);
         Assert.True(steam.Achievements.IsUnlocked("HERO"));
         Host.Seconds(3);
         Assert.Equal("Fin", loads.Single());
+        Assert.Equal(0, Shots("Ball"));
     }
 }

@@ -131,7 +131,7 @@ public abstract class GameTest : IDisposable
         return AudioManager.Instance.sounds.First(s => s.name == sound).source.isPlaying;
     }
 
-    // A player standing on ground of layer 8, with no gravity so the plain physics keeps it there.
+    // A player that checks for ground of layer 8, with no gravity unless a test turns it on.
     protected PlayerController Player(float x = 0, float y = 0)
     {
         PlayerController player = Box(Add<PlayerController>("Player", x, y, "Player"), false);

@@ -62,14 +62,22 @@ public class LeaderboardTests : GameTest
         Host.Frames(2);
         Assert.Equal("Cid", board.player0[0].text);
 
+        Time.timeScale = 0;
         Host.Press("Restart");
         Host.Frame();
         Assert.Equal(1, save.levelSelectPosition);
+        Assert.Equal(1, Time.timeScale);
         Host.Press("UICancel");
         Host.Frame();
+        Time.timeScale = 0;
         Host.Press("Open");
         Host.Frame();
         Assert.Equal(new[] { "Level 1", "Level 1", "Level Select", "Level 2" }, loads);
+        PlayerController player = Player();
+        Go();
+        Host.Hold("Move Horizontal", 1);
+        Host.Frames(2);
+        Assert.True(player.transform.position.x > 0);
     }
 
     [Fact]

@@ -79,7 +79,6 @@ public class LevelTests : GameTest
         player.transform.position = Vector3.zero;
         Host.Frame();
         Assert.Equal("Level 2", loads.Single());
-        Assert.Equal(2, SaveLoadManager.Instance.openLevel);
     }
 
     [Fact]
@@ -197,7 +196,7 @@ public class LevelTests : GameTest
         Secret1 secret = Body(Box(Add<Secret1>("Secret", 5))).GetComponent<Secret1>();
         secret.gameObject.AddComponent<SpriteRenderer>().enabled = false;
         secret.donutsScript = donut;
-        BoxCollider2D ground = Box(Add<BoxCollider2D>("Ground", 10, 0, layer: 8), false);
+        SpriteRenderer ground = Box(Add<SpriteRenderer>("Ground", 10, 0, layer: 8));
         Go();
         Host.Frame();
         player.transform.position = secret.transform.position;

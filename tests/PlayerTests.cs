@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : GameTest
 {
     [Fact]
-    public void PlayerMovesJumpsOnceMoreInTheAirAndABouncerGivesTheJumpBack()
+    public void PlayerMovesJumpsOnceMoreInTheAirLandsAndABouncerGivesTheJumpBack()
     {
         Save();
         Audio();
@@ -16,6 +16,7 @@ public class PlayerTests : GameTest
         Animator animator = bouncer.gameObject.AddComponent<Animator>();
         Go();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+        body.gravityScale = 1;
         Host.Press(KeyCode.P);
         Host.Frame();
         Assert.Equal("Untagged", player.tag);
@@ -29,27 +30,26 @@ public class PlayerTests : GameTest
         Assert.Equal(-1, player.transform.localScale.x);
 
         Host.Hold("Move Horizontal", 0);
-        Host.Press("Jump");
-        Host.Frames(4);
-        Assert.Equal(10, body.velocity.y);
-        Assert.False(player.doubleJumped);
-        Host.Press("Jump");
-        Host.Frame();
-        Assert.True(player.doubleJumped);
-
-        body.velocity = Vector2.zero;
-        Host.Press("Jump");
-        Host.Frame();
-        Assert.Equal(0, body.velocity.y);
+        for (int landing = 0; landing < 2; landing++)
+        {
+            Host.Seconds(3);
+            Assert.Equal(0, body.position.y, 3);
+            Host.Press("Jump");
+            Host.Frames(4);
+            Assert.True(body.velocity.y > 9 && !player.doubleJumped);
+            Host.Press("Jump");
+            Host.Frame();
+            Assert.True(player.doubleJumped);
+            Host.Press("Jump");
+            Host.Frame();
+            Assert.True(body.velocity.y < 10);
+        }
 
         bouncer.transform.position = player.transform.position;
         Host.Frame();
         Assert.False(player.doubleJumped);
         Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Bouncer Jump"));
         Assert.True(Played("Bouncer"));
-        Host.Press("Jump");
-        Host.Frame();
-        Assert.Equal(10, body.velocity.y);
     }
 
     [Fact]

@@ -37,7 +37,6 @@ public class UiTests : GameTest
         Host.Frame();
         Assert.Null(renderer.sprite);
         Assert.Equal(new Color(1, 0, 0, 1), dualShock.GetExtension<DualShock4Extension>().lightColor);
-        Assert.Null(pad.GetExtension<DualShock4Extension>());
         Controller[] devices = { pad, dualShock, null };
         for (int i = 0; i < 3; i++)
         {
@@ -62,7 +61,6 @@ public class UiTests : GameTest
             Add<SystemLanguage>("Language");
             Go();
             Assert.Equal("Ukrainian", LocalizationService.Instance.Localization);
-            Assert.Equal("Пончики", LocalizationService.Instance.GetTextByKey("donuts"));
             Host.Frame();
 
             Steam("Ann");

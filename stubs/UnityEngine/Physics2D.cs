@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (UnityEngine): plain 2D physics. Bodies move by velocity and gravity,
-// axis-aligned boxes overlap and send enter and exit messages, rays hit boxes. No solver.
+// Stand-in for the Unity engine (UnityEngine): plain 2D physics. Bodies move by velocity and gravity
+// and stand on solid boxes, axis-aligned boxes overlap and send enter and exit messages, rays hit
+// boxes. No full solver.
 using System;
 using System.Collections.Generic;
 
@@ -125,17 +126,59 @@ namespace UnityEngine
             return found;
         }
 
-        private static bool Overlap(Collider2D a, Collider2D b)
+        // Boxes that come closer than skin count as overlapping.
+        private static bool Overlap(Collider2D a, Collider2D b, float skin)
         {
             a.Box(out Vector2 aMin, out Vector2 aMax);
             b.Box(out Vector2 bMin, out Vector2 bMax);
-            return aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y;
+            return aMin.x < bMax.x + skin && bMin.x < aMax.x + skin && aMin.y < bMax.y + skin && bMin.y < aMax.y + skin;
         }
 
-        // One fixed step: bodies move, then pairs that start or stop overlapping get their messages.
+        // A solid collider of a body against a solid collider of an object with no Rigidbody2D.
+        private static bool Solid(Collider2D a, Collider2D b)
+        {
+            return !a.isTrigger && !b.isTrigger && (a.GetComponent<Rigidbody2D>() == null) != (b.GetComponent<Rigidbody2D>() == null);
+        }
+
+        // Pushes the body out of a solid box along the axis where they overlap least, and stops its
+        // velocity into that box.
+        private static void PushOut(Rigidbody2D body, Collider2D own, Collider2D other)
+        {
+            own.Box(out Vector2 aMin, out Vector2 aMax);
+            other.Box(out Vector2 bMin, out Vector2 bMax);
+            float dx = Math.Min(aMax.x, bMax.x) - Math.Max(aMin.x, bMin.x);
+            float dy = Math.Min(aMax.y, bMax.y) - Math.Max(aMin.y, bMin.y);
+            if (dx <= 0f || dy <= 0f)
+            {
+                return;
+            }
+            Vector2 away = aMin + aMax - bMin - bMax;
+            if (dx < dy)
+            {
+                float side = away.x < 0f ? -1f : 1f;
+                body.position += new Vector2(side * dx, 0f);
+                if (body.velocity.x * side < 0f)
+                {
+                    body.velocity.x = 0f;
+                }
+            }
+            else
+            {
+                float side = away.y < 0f ? -1f : 1f;
+                body.position += new Vector2(0f, side * dy);
+                if (body.velocity.y * side < 0f)
+                {
+                    body.velocity.y = 0f;
+                }
+            }
+        }
+
+        // One fixed step: bodies move and stand on solid boxes, then pairs that start or stop
+        // overlapping get their messages. A body resting on a solid box stays in contact with it.
         internal static void Step()
         {
             float dt = Time.deltaTime;
+            List<Collider2D> colliders = Colliders();
             foreach (GameObject go in World.objects.ToArray())
             {
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
@@ -143,10 +186,19 @@ namespace UnityEngine
                 {
                     body.velocity += gravity * body.gravityScale * dt;
                     body.position += body.velocity * dt;
+                    foreach (Collider2D own in colliders.FindAll(c => c.gameObject == go))
+                    {
+                        foreach (Collider2D other in colliders)
+                        {
+                            if (Solid(own, other))
+                            {
+                                PushOut(body, own, other);
+                            }
+                        }
+                    }
                 }
             }
 
-            List<Collider2D> colliders = Colliders();
             List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -155,7 +207,7 @@ namespace UnityEngine
                     Collider2D a = colliders[i];
                     Collider2D b = colliders[j];
                     bool moving = a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null;
-                    if (a.gameObject != b.gameObject && moving && Overlap(a, b))
+                    if (a.gameObject != b.gameObject && moving && Overlap(a, b, Solid(a, b) ? 0.01f : 0f))
                     {
                         now.Add((a, b));
                     }
