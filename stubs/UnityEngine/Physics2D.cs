@@ -153,23 +153,15 @@ namespace UnityEngine
                 return;
             }
             Vector2 away = aMin + aMax - bMin - bMax;
-            if (dx < dy)
+            Vector2 push = dx < dy ? new Vector2(away.x < 0f ? -dx : dx, 0f) : new Vector2(0f, away.y < 0f ? -dy : dy);
+            body.position += push;
+            if (body.velocity.x * push.x < 0f)
             {
-                float side = away.x < 0f ? -1f : 1f;
-                body.position += new Vector2(side * dx, 0f);
-                if (body.velocity.x * side < 0f)
-                {
-                    body.velocity.x = 0f;
-                }
+                body.velocity.x = 0f;
             }
-            else
+            if (body.velocity.y * push.y < 0f)
             {
-                float side = away.y < 0f ? -1f : 1f;
-                body.position += new Vector2(0f, side * dy);
-                if (body.velocity.y * side < 0f)
-                {
-                    body.velocity.y = 0f;
-                }
+                body.velocity.y = 0f;
             }
         }
 
