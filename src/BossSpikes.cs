@@ -11,11 +11,11 @@ public class BossSpikes : MonoBehaviour
     public void FallSpike()
     {
         if(spikesRB.Count != 0){
-            myNumber = Random.Range(0, spikesRB.Count-1);
+            myNumber = Random.Range(0, spikesRB.Count);
             spikesRB[myNumber].gravityScale = 5f;
             spikesRB.RemoveAt(myNumber);
 
-            myNumber = Random.Range(0, spikesRB.Count-1);
+            myNumber = Random.Range(0, spikesRB.Count);
             spikesRB[myNumber].gravityScale = 5f;
             spikesRB.RemoveAt(myNumber);
         }

@@ -17,7 +17,7 @@ public class BulletController : MonoBehaviour
 
     void Update()
     {
-        sawRigidbody.MoveRotation(sawRigidbody.rotation + rotationSpeed * Time.fixedDeltaTime);
+        sawRigidbody.MoveRotation(sawRigidbody.rotation + rotationSpeed * Time.deltaTime);
     }
 
     private void OnTriggerEnter2D(Collider2D other)

@@ -79,6 +79,12 @@ public class DeathsLeaderboard : MonoBehaviour
                     avatar[i].Fetch(leaderBoard.Results[i].SteamId);
                     score[i].text = leaderBoard.Results[i].Score.ToString();
                 }
+
+                // Rows past the results lose their loading dots.
+                for (int i = leaderBoard.Results.Length; i < player.Length; i++)
+                {
+                    player[i].text = "";
+                }
             }
             else
             {

@@ -19,10 +19,14 @@ public class Fart : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         if (other.tag == "Enemy"){
-            other.GetComponent<EnemyHealthManager>().GiveDamage(damageToGive);
+            EnemyHealthManager enemy = other.GetComponent<EnemyHealthManager>();
+            enemy.GiveDamage(damageToGive);
             player.VibrationMedium();
-            SaveLoadManager.Instance.kills++;
-            UpdateStat();
+            if (enemy.enemyHealth <= 0)
+            {
+                SaveLoadManager.Instance.kills++;
+                UpdateStat();
+            }
             TriggerAchievement();
         }
     }

@@ -107,8 +107,6 @@ public class SaveLoadManager : MonoBehaviour
     public void SaveFile()
     {
         BinaryFormatter bf = new BinaryFormatter();
-        // FileMode.Create empties any existing save before the new data is written.
-        FileStream file = new FileStream(Application.persistentDataPath + "/SaveData.dat", FileMode.Create);
 
         PlayerData data = new PlayerData();
 
@@ -135,20 +133,35 @@ public class SaveLoadManager : MonoBehaviour
             data.myPickUpDonuts[i] = pickUpDonuts[i];
         }
 
-        bf.Serialize(file, data);
-        file.Close();
+        // FileMode.Create empties any existing save before the new data is written.
+        using (FileStream file = new FileStream(Application.persistentDataPath + "/SaveData.dat", FileMode.Create))
+        {
+            bf.Serialize(file, data);
+        }
     }
 
     public void LoadFile()
     {
+        PlayerData data = null;
         if (File.Exists(Application.persistentDataPath + "/SaveData.dat"))
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new PlayerDataBinder();
             FileStream file = new FileStream(Application.persistentDataPath + "/SaveData.dat", FileMode.Open);
-            PlayerData data = bf.Deserialize(file) as PlayerData;
+            try
+            {
+                data = bf.Deserialize(file) as PlayerData;
+            }
+            catch (SerializationException)
+            {
+                // A truncated, damaged or foreign save starts over from the defaults below.
+                Debug.LogWarning("SAVE DATA UNREADABLE");
+            }
             file.Close();
+        }
 
+        if (data != null)
+        {
             openLevel = data.myLevel;
             levelSelectPosition = data.myPosition;
             deaths = data.myDeaths;

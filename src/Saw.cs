@@ -19,9 +19,9 @@ public class Saw : MonoBehaviour
 
     void Update()
     {
-            // Adds rotationSpeed times the fixed step, so the turn per call does not follow frame
-            // time.
-            sawRigidbody.MoveRotation(sawRigidbody.rotation + rotationSpeed * Time.fixedDeltaTime);
+            // Adds rotationSpeed times the frame time, so the saw turns rotationSpeed degrees a
+            // second at any frame rate.
+            sawRigidbody.MoveRotation(sawRigidbody.rotation + rotationSpeed * Time.deltaTime);
     }
 
     private void OnTriggerEnter2D(Collider2D other)

@@ -79,7 +79,7 @@ public class TimeLeaderboard : MonoBehaviour
                     }
                 }
 
-                loadingTime += Time.fixedDeltaTime;
+                loadingTime += Time.deltaTime;
             }
             else if (leaderBoard.Results != null)
             {
@@ -110,6 +110,12 @@ public class TimeLeaderboard : MonoBehaviour
                         minutes[i] = ((int)formatedTime[i] / 1000 / 60).ToString();
                         seconds[i] = ((formatedTime[i] / 1000f) % 60).ToString("f2");
                         score0[i].text = minutes[i] + ":" + seconds[i];
+                    }
+
+                    // Rows past the results lose their loading dots.
+                    for (int i = leaderBoard.Results.Length; i < player0.Length; i++)
+                    {
+                        player0[i].text = "";
                     }
                 }
             }

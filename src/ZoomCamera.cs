@@ -10,7 +10,7 @@ public class ZoomCamera : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.KeypadPlus))
+        if (Input.GetKeyDown(KeyCode.KeypadPlus) && GetComponent<Camera>().orthographicSize > 1f)
         {
             GetComponent<Camera>().orthographicSize = GetComponent<Camera>().orthographicSize - 1f;
             Debug.Log("Zoom+");

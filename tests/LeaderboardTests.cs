@@ -36,10 +36,6 @@ public class LeaderboardTests : GameTest
     [Fact]
     public void FriendsTimesShowFastestFirstTenAtMostWithDotsWhileLoadingAndTheButtonsLeave()
     {
-        for (int i = 0; i < 9; i++)
-        {
-            Score("Level 1", "Friend " + i, 200000 + i);
-        }
         Score("Level 1", "Ann", 83450);
         ulong bob = Score("Level 1", "Bob", 65000);
         SaveLoadManager save = Save();
@@ -49,18 +45,23 @@ public class LeaderboardTests : GameTest
         TimeLeaderboard board = Times();
 
         Host.Frame();
-        Assert.Equal(".", board.player0[0].text);
+        Assert.Equal(".", board.player0[2].text);
         Host.Frame();
-        Assert.Equal(new[] { "Bob", "Ann", "Friend 0" }, board.player0.Take(3).Select(t => t.text));
-        Assert.Equal(new[] { "1:5.00", "1:23.45", "3:20.00" }, board.score0.Take(3).Select(t => t.text));
-        Assert.Equal("Friend 7", board.player0[9].text);
+        Assert.Equal(new[] { "Bob", "Ann", "" }, board.player0.Take(3).Select(t => t.text));
+        Assert.Equal(new[] { "1:5.00", "1:23.45" }, board.score0.Take(2).Select(t => t.text));
         Assert.Equal(bob, board.avatar0[0].SteamId);
 
+        for (int i = 0; i < 9; i++)
+        {
+            Score("Level 1", "Friend " + i, 200000 + i);
+        }
         Score("Level 1", "Cid", 5000);
         Steam();
         Host.Press("LeaderboardFilter");
         Host.Frames(2);
-        Assert.Equal("Cid", board.player0[0].text);
+        Assert.Equal(new[] { "Cid", "Bob", "Ann", "Friend 0" }, board.player0.Take(4).Select(t => t.text));
+        Assert.Equal("3:20.00", board.score0[3].text);
+        Assert.Equal("Friend 6", board.player0[9].text);
 
         Time.timeScale = 0;
         Host.Press("Restart");
@@ -109,7 +110,7 @@ public class LeaderboardTests : GameTest
         all.allDeaths = Add<Text>();
         Go();
         Host.Frames(3);
-        Assert.Equal(new[] { "Player", "Ann" }, board.player.Take(2).Select(t => t.text));
+        Assert.Equal(new[] { "Player", "Ann", "" }, board.player.Take(3).Select(t => t.text));
         Assert.Equal(new[] { "7", "12" }, board.score.Take(2).Select(t => t.text));
         Assert.Equal(1007.ToString("n0"), all.allDeaths.text);
     }

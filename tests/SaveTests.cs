@@ -1,7 +1,4 @@
-using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -38,7 +35,7 @@ public class SaveTests : GameTest
     }
 
     [Fact]
-    public void LoadDropsAShorterSavedCollectableArrayAndRefusesForeignTypes()
+    public void LoadDropsAShorterSavedCollectableArrayAndStartsOverFromADamagedSave()
     {
         SaveLoadManager save = Save();
         save.pickUpCollectable[3] = true;
@@ -50,10 +47,11 @@ public class SaveTests : GameTest
         Assert.DoesNotContain(true, save.pickUpCollectable);
         Assert.True(save.pickUpDonuts[3]);
 
-        using (FileStream file = File.Create(Application.persistentDataPath + "/SaveData.dat"))
-        {
-            new BinaryFormatter().Serialize(file, new List<string> { "level" });
-        }
-        Assert.Throws<SerializationException>(() => save.LoadFile());
+        string path = Application.persistentDataPath + "/SaveData.dat";
+        File.WriteAllBytes(path, File.ReadAllBytes(path)[..100]);
+        save.openLevel = 5;
+        save.LoadFile();
+        Assert.Equal(1, save.openLevel);
+        Assert.False(save.pickUpDonuts[3]);
     }
 }
