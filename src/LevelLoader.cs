@@ -65,12 +65,11 @@ public class LevelLoader : MonoBehaviour
 
         //TIMER
         timer += Time.deltaTime;
-        float time = timer;
 
         // 125.5 seconds gives minutes 2 and seconds 5.50, shown as "2:5.50" with no leading zero
         // on the seconds.
-        int minutes = ((int)time / 60);
-        float seconds = (time % 60);
+        int minutes = ((int)timer / 60);
+        float seconds = (timer % 60);
 
         string minString = minutes.ToString();
         string secString = seconds.ToString("f2");
