@@ -13,7 +13,7 @@ public class ButtonSound : EventTrigger
         AudioManager.Instance.PlaySound("UI");
     }
 
-    public override void OnSubmit(BaseEventData data1)
+    public override void OnSubmit(BaseEventData data)
     {
         //SUBMIT SOUND
         AudioManager.Instance.PlaySound("UI1");

@@ -22,7 +22,7 @@ public class IgnoreFirstSound : EventTrigger
         ignoreFirstSound = false;
     }
 
-    public override void OnSubmit(BaseEventData data1)
+    public override void OnSubmit(BaseEventData data)
     {
         AudioManager.Instance.PlaySound("UI1");
     }
